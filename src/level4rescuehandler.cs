@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class level4rescuehandler : MonoBehaviour {
+
+	void Start ()
+	{
+		
+	}
+	
+
+	 
+	void Update ()
+	{
+		
+	}
+}
