@@ -349,6 +349,9 @@ namespace UnityEngine {
 		internal static List<T> Live<T> () where T : Component =>
 			GameObject.scene.Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<T> ()).Where (c => c.on).ToList ();
 
+		// Each script is asked at its turn, so what an earlier one turns on or off this frame counts.
+		static List<MonoBehaviour> Scripts () => GameObject.scene.SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToList ();
+
 		static bool IsLive (MonoBehaviour script) => script.on && script.gameObject.activeInHierarchy;
 
 		internal static void Call (MonoBehaviour script, string method, object value) {
@@ -382,11 +385,11 @@ namespace UnityEngine {
 			List<Action> arrived = nextFrame.ToList ();
 			nextFrame.Clear ();
 			arrived.ForEach (callback => callback ());
-			foreach (MonoBehaviour script in Live<MonoBehaviour> ())
+			foreach (MonoBehaviour script in Scripts ())
 				if (IsLive (script) && started.Add (script))
 					Call (script, "Start", null);
 			foreach (string step in new [] { "FixedUpdate", "Update" })
-				foreach (MonoBehaviour script in Live<MonoBehaviour> ())
+				foreach (MonoBehaviour script in Scripts ())
 					if (IsLive (script) && started.Contains (script))
 						Call (script, step, null);
 			// A coroutine ends with its object's deactivation, as in Unity.
