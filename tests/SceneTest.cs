@@ -12,6 +12,7 @@ public abstract class SceneTest {
 		EngineLoop.Reset ();
 		HZIncentivizedAd.fetched = HZIncentivizedAd.skipped = false;
 		HZIncentivizedAd.shown = HZInterstitialAd.shown = 0;
+		HZIncentivizedAd.SetDisplayListener (null);
 		Advertisement.gameId = null;
 		Advertisement.shown.Clear ();
 	}
