@@ -24,10 +24,12 @@ public class MenuTests : SceneTest {
 	}
 
 	[Fact]
-	public void WithNoFetchedAdBackShowsTheInterstitialAndLoadsLevelOne () {
-		LevelSelect ().backbtn ();
+	public void WithNoFetchedAdBothButtonsShowTheInterstitialAndBackLoadsLevelOne () {
+		LevelManager manager = LevelSelect ();
+		manager.levels (2);
+		manager.backbtn ();
 		EngineLoop.Frame (0.1f);
-		Assert.Equal ((0, 1, 1), (HZIncentivizedAd.shown, HZInterstitialAd.shown, Application.loadedLevel));
+		Assert.Equal ((0, 2, 1), (HZIncentivizedAd.shown, HZInterstitialAd.shown, Application.loadedLevel));
 	}
 
 	[Fact]
