@@ -99,9 +99,13 @@ namespace UnityEngine {
 		public bool IntersectRay (Ray ray, out float distance) {
 			float near = 0, far = float.MaxValue;
 			for (int i = 0; i < 3; i++) {
+				if (ray.direction [i] == 0) {
+					if (ray.origin [i] < min [i] || ray.origin [i] > max [i]) far = -1;
+					continue;
+				}
 				float from = (min [i] - ray.origin [i]) / ray.direction [i], to = (max [i] - ray.origin [i]) / ray.direction [i];
-				if (ray.direction [i] == 0 && (ray.origin [i] < min [i] || ray.origin [i] > max [i])) far = -1;
-				else if (ray.direction [i] != 0) { near = Math.Max (near, Math.Min (from, to)); far = Math.Min (far, Math.Max (from, to)); }
+				near = Math.Max (near, Math.Min (from, to));
+				far = Math.Min (far, Math.Max (from, to));
 			}
 			distance = near;
 			return near <= far;
