@@ -10,13 +10,16 @@ public class CharaterActivate : MonoBehaviour
     public Material SpiderOrgbody2;
     public Material SpiderOrgFace3;
     public Material SpiderOrgbody3;
+    Material OrgFace, OrgBody;
     void Start()
     {
+        OrgFace = new Material(SpiderOrgFace);
+        OrgBody = new Material(SpiderOrgbody);
         // Any index other than 1, 2 or 3 leaves the base materials unchanged.
         if(characterManager.index == 1)
         {
             // This overwrites the base materials themselves, so every renderer sharing them
-            // changes look.
+            // changes look until OnDestroy puts their own look back.
             SpiderOrgFace.CopyPropertiesFromMaterial(SpiderOrgFace1);
             SpiderOrgbody.CopyPropertiesFromMaterial(SpiderOrgbody1);
         }
@@ -33,6 +36,12 @@ public class CharaterActivate : MonoBehaviour
             Spiderback.SetActive(true);
 
         }
+    }
+
+    void OnDestroy()
+    {
+        SpiderOrgFace.CopyPropertiesFromMaterial(OrgFace);
+        SpiderOrgbody.CopyPropertiesFromMaterial(OrgBody);
     }
 
     // Update is called once per frame

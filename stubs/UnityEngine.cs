@@ -276,6 +276,8 @@ namespace UnityEngine {
 
 	public class Material {
 		public Color color;
+		public Material () { }
+		public Material (Material source) => color = source.color;
 		public void CopyPropertiesFromMaterial (Material mat) => color = mat.color;
 	}
 
@@ -341,7 +343,8 @@ namespace UnityEngine {
 	}
 
 	// Unity's player loop, which the host drives: each Frame starts new scripts, runs FixedUpdate
-	// and Update, resumes coroutines on scaled time, sends the contacts, then applies a scene load.
+	// and Update, resumes coroutines on scaled time, sends the contacts, then applies a scene load,
+	// which sends OnDestroy to the started scripts.
 	public static class EngineLoop {
 		static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour> ();
 		static readonly List<Coroutine> coroutines = new List<Coroutine> ();
@@ -407,6 +410,8 @@ namespace UnityEngine {
 			if (SceneManager.pending is Scene next) {
 				SceneManager.pending = null;
 				SceneManager.active = next;
+				foreach (MonoBehaviour script in Scripts ().Where (started.Contains))
+					Call (script, "OnDestroy", null);
 				GameObject.scene.Clear ();
 				coroutines.Clear ();
 				started.Clear ();

@@ -1,5 +1,6 @@
 using Heyzap;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -109,6 +110,14 @@ public class HudTests : SceneTest {
 	public void SkinThreeCopiesItsMaterialsOntoTheHeroAndShowsItsBack () {
 		CharaterActivate skin = Skin (3);
 		Assert.Equal ((Color.green, new Color (0, 0, 1), true), (skin.SpiderOrgFace.color, skin.SpiderOrgbody.color, skin.Spiderback.activeSelf));
+	}
+
+	[Fact]
+	public void LeavingTheLevelGivesTheBaseMaterialsTheirOwnLookBack () {
+		CharaterActivate skin = Skin (3);
+		SceneManager.LoadScene ("Menu");
+		EngineLoop.Frame (0.1f);
+		Assert.Equal ((new Color (), new Color ()), (skin.SpiderOrgFace.color, skin.SpiderOrgbody.color));
 	}
 
 	[Fact]
