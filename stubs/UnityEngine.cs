@@ -277,7 +277,7 @@ namespace UnityEngine {
 	public class Material {
 		public Color color;
 		public Material () { }
-		public Material (Material source) => color = source.color;
+		public Material (Material source) => CopyPropertiesFromMaterial (source);
 		public void CopyPropertiesFromMaterial (Material mat) => color = mat.color;
 	}
 
