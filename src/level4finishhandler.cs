@@ -41,13 +41,13 @@ public GameObject rescuePerson;
 			// This is checked after the decrement, so the delivery that hits zero finishes the
 			// level in the same trigger.
 			if (level4handler.remainingRescue == 0) {
-				StartCoroutine (waitthistime ());
+				StartCoroutine (finishwait ());
 			}
 		
 		}
 	}
 
-	IEnumerator waitthistime () 
+	IEnumerator finishwait () 
 	{
 		GameObject.Find ("AdsMaster").GetComponent<UnityAdsHandler>().ShowAd();
 		Debug.Log ("Level Finish Wait");
