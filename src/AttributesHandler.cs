@@ -30,13 +30,13 @@ public class AttributesHandler : MonoBehaviour
         remainingHealth = health;
         remainingStamina = stamina;
         once = false;
-        otherOnce = false;
+        refillOnce = false;
         adOnce = false;
         deathonce = false;
         nameofString = null;
     }
     bool once;
-    bool otherOnce;
+    bool refillOnce;
     bool adOnce;
     bool deathonce;
     // Update is called once per frame
@@ -45,11 +45,11 @@ public class AttributesHandler : MonoBehaviour
         healthBar.fillAmount = remainingHealth / 100;
         staminaBar.fillAmount = remainingStamina / 100;
         
-        if (otherOnce == false)
+        if (refillOnce == false)
         {
             if (spiderman.GetComponent<Animator>().GetBool("Kicking") == false && spiderman.GetComponent<Animator>().GetBool("Punching") == false && spiderman.GetComponent<Animator>().GetBool("isRunning")==false)
             {
-                otherOnce = true;
+                refillOnce = true;
                 StartCoroutine(WaitbeforeRefill());
             }
         }
@@ -188,7 +188,7 @@ public class AttributesHandler : MonoBehaviour
             staminaBar.fillAmount = staminaBar.fillAmount + 0.002f;
             remainingStamina = remainingStamina + 0.2f;
         }
-        otherOnce = false;
+        refillOnce = false;
     }
     IEnumerator Waitbeforetoggle()
     {
