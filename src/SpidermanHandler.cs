@@ -99,7 +99,6 @@ public class SpidermanHandler : MonoBehaviour {
 		// hits an untagged collider.
 		spiderman.GetComponent<Animator> ().SetBool ("OnWall Idle", false);
 		spiderman.GetComponent<Animator> ().SetBool ("Wall Crawling", false);
-		Ray ray = new Ray (webAim.position, webAim.forward);
 		Debug.DrawRay (webAim.position, webAim.forward, Color.green, 10000.0f);
 		// The ray has no length limit. The hit is kept in a field because Update keeps reading
 		// hit.point on later frames.
