@@ -13,8 +13,7 @@ public class TempCameraRotation : MonoBehaviour {
 		// per second.
 		x = -Input.GetAxis ("Vertical");
 		y = Input.GetAxis ("Horizontal");
-		Vector3 normalizeVal = new Vector3 (x, y, 0);
-		cam.transform.Rotate (normalizeVal * 50.0f * Time.deltaTime);
+		cam.transform.Rotate (new Vector3 (x, y, 0) * 50.0f * Time.deltaTime);
 	}
 
 }
